@@ -65,7 +65,9 @@ namespace PetEdit
 
         public ObservableCollection<TextBoxBackground> Backgrounds { get; } = new ObservableCollection<TextBoxBackground>{
             TextBoxBackground.BN45WideBox,
-            TextBoxBackground.BN45PETBox
+            TextBoxBackground.BN45PETBox,
+            TextBoxBackground.SF1XBox,
+            TextBoxBackground.OSSTBox
         };
 
         public MainWindow()
@@ -768,6 +770,11 @@ namespace PetEdit
             BackgroundComboBox.ItemsSource = Backgrounds;
             BackgroundComboBox.SelectedIndex = 0;
 
+            LoadFaceNames();
+        }
+
+        private void BackgroundsComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
             LoadFaceNames();
         }
 
