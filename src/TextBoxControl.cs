@@ -240,7 +240,7 @@ namespace PetEdit
                             // Find control code in lookup
                             if (this.TextBoxBackground.ControlCodeHandler != null)
                             {
-                                string code = processedText.Substring(i + 1, closePos - i - 1);
+                                string code = processedText.Substring(i + 1, Math.Min(closePos, processedText.Length) - i - 1);
 
                                 // Codes are matched case-insensitively. An accepted code is
                                 // skipped through its '>'. A rejected one falls through, and '<'
@@ -261,7 +261,11 @@ namespace PetEdit
                             // An escape is looked up as a two-character key such as "\<".
                             glyph = this.TextBoxBackground.Font.FindGlyph(processedText.Substring(i, 2), 0);
 
-                            i++;
+                            // A found key moves i past both characters below.
+                            if (glyph == null)
+                            {
+                                i++;
+                            }
                         }
                         else
                         {
