@@ -775,7 +775,15 @@ namespace PetEdit
 
         private void BackgroundsComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            // A new list deselects a face it lacks, and the Face box's Text binding would write "" into the box.
+            string face = FacesComboBox?.Text;
+
             LoadFaceNames();
+
+            if (FacesComboBox != null)
+            {
+                FacesComboBox.Text = face;
+            }
         }
 
         private void FacesComboBox_Loaded(object sender, RoutedEventArgs e)
