@@ -109,18 +109,18 @@ namespace PetEdit
                 return;
             }
 
-            string defaultTextFile;
-            using (Stream s = openFileDialog.OpenFile())
-            using (StreamReader sr = new StreamReader(s))
+            try
             {
-                defaultTextFile = sr.ReadToEnd();
-            }
+                string defaultTextFile;
+                using (Stream s = openFileDialog.OpenFile())
+                using (StreamReader sr = new StreamReader(s))
+                {
+                    defaultTextFile = sr.ReadToEnd();
+                }
                 // InputFile holds trimmed text to match CreateFile's trimmed output, so an
                 // unedited file in this format compares equal on close.
                 defaultTextFile = defaultTextFile.Trim();
 
-            try
-            {
                 ParseFile(defaultTextFile);
                 // State changes only after ParseFile returned, so a failed open keeps the previous
                 // file current.
@@ -145,6 +145,9 @@ namespace PetEdit
                 }
 
                 MessageBox.Show(m + Environment.NewLine + ex.Message, "Error", MessageBoxButton.OK, MessageBoxImage.Warning);
+            } catch(IOException ex)
+            {
+                MessageBox.Show("Could not open " + Path.GetFileName(openFileDialog.FileName) + ":" + Environment.NewLine + ex.Message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
 
@@ -377,6 +380,7 @@ namespace PetEdit
                             archive.Scripts.Add(script);
 
                             box = new TextBox();
+                            newLine = true;
                             script.TextBoxes.Add(box);
 
                             continue;

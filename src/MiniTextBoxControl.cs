@@ -34,10 +34,10 @@ namespace PetEdit
 
         public MiniTextBoxControl()
         {
-            // Without Multiline, ^ matches only at the start of the text. The first branch drops a
-            // leading comment line with its break, and the second drops each later comment line
+            // Without Multiline, ^ matches only at the start of the text. The first branch drops the
+            // leading comment lines with their breaks, and the second drops each later comment line
             // with the break before it.
-            regex = new Regex("(^##.*\r?\n)|(\r?\n##.*$?)", RegexOptions.Compiled);;
+            regex = new Regex("(^(##.*\r?\n)+)|(\r?\n##.*$?)", RegexOptions.Compiled);;
         }
 
         protected override void OnRender(DrawingContext drawingContext)

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Media;
 using System.Drawing;
+using System.Runtime.InteropServices;
 using System.Windows.Media.Imaging;
 using System.Windows.Interop;
 using PetEdit.Faces;
@@ -73,6 +74,9 @@ namespace PetEdit.Backgrounds
             get { return LazyOSSTBox.Value; }
         }
 
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
+
         public string Name { get; }
         public ImageSource ImageSource { get; }
         public BitmapFont Font { get; }
@@ -139,7 +143,9 @@ namespace PetEdit.Backgrounds
                 this.HasFace = false;
             }
             // The GDI bitmap is turned into a WPF ImageSource here, during construction.
-            this.ImageSource = Imaging.CreateBitmapSourceFromHBitmap(backgroundBitmap.GetHbitmap(), IntPtr.Zero, System.Windows.Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+            IntPtr hBitmap = backgroundBitmap.GetHbitmap();
+            this.ImageSource = Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, System.Windows.Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+            DeleteObject(hBitmap);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Interop;
 using System.Windows.Media;
@@ -41,13 +42,18 @@ namespace PetEdit.ControlCodes
             get { return LazyOSSControlCodeHandler.Value; }
         }
 
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
+
         private ImageSource ArrowSource { get; }
 
         private bool keyWait;
 
         public ControlCodeHandler(Bitmap arrowBitmap)
         {
-            this.ArrowSource = Imaging.CreateBitmapSourceFromHBitmap(arrowBitmap.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+            IntPtr hBitmap = arrowBitmap.GetHbitmap();
+            this.ArrowSource = Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+            DeleteObject(hBitmap);
         }
 
         public void Begin()

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Interop;
 using System.Windows.Media;
@@ -27,6 +28,9 @@ namespace PetEdit.Faces
 
         public static FaceStrip EXE45Faces => LazyEXE45Faces.Value;
 
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
+
         private BitmapSource[] FaceSources { get; }
 
         private int FirstFace { get; }
@@ -48,6 +52,7 @@ namespace PetEdit.Faces
                     hBitmap, IntPtr.Zero, new Int32Rect(0, i * faceHeight, faceWidth, faceHeight),
                     BitmapSizeOptions.FromEmptyOptions());
             }
+            DeleteObject(hBitmap);
         }
 
         protected void AddFaceAlias(int face, string alias)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Interop;
 using System.Windows.Media;
@@ -25,6 +26,9 @@ namespace PetEdit.Fonts
         private static readonly Lazy<BitmapFont> LazyBN1Font = new Lazy<BitmapFont>(() => new BN1Font());
 
         public static BitmapFont BN1Font => LazyBN1Font.Value;
+
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
 
         private BitmapSource[] GlyphSources { get; set; }
 
@@ -59,6 +63,7 @@ namespace PetEdit.Fonts
                     hBitmap, IntPtr.Zero, new Int32Rect(0, i * (charHeight + charPad), charWidth, charHeight),
                     BitmapSizeOptions.FromEmptyOptions());
             }
+            DeleteObject(hBitmap);
         }
 
         public virtual string Process(string text)
