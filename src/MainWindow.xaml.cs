@@ -298,29 +298,29 @@ namespace PetEdit
 
                 if (line.StartsWith("###"))
                 {
-                    bool addSwitchStatement = false;
-                    bool newValue = false;
+                    bool isSeparator = false;
+                    bool isAdded = false;
 
                     // "###" followed only by dashes or only by plus signs separates boxes. A bare
                     // "###" also counts as a plain separator, because All is true on an empty
                     // string. Plus marks a box added in the editor.
                     if (line.Substring(3).All(c => c == '-'))
                     {
-                        addSwitchStatement = true;
-                        newValue = false;
+                        isSeparator = true;
+                        isAdded = false;
                     } else if (line.Substring(3).All(c => c == '+'))
                     {
-                        addSwitchStatement = true;
-                        newValue = true;
+                        isSeparator = true;
+                        isAdded = true;
                     }
 
                     // Separators seen before any script fall through and are kept verbatim in the
                     // preamble.
-                    if(addSwitchStatement && script != null)
+                    if(isSeparator && script != null)
                     {
                         box = new TextBox
                         {
-                            IsAdded = newValue
+                            IsAdded = isAdded
                         };
                         newLine = true;
                         script.TextBoxes.Add(box);
@@ -328,14 +328,14 @@ namespace PetEdit
                         continue;
                     }
 
-                    int cpos = line.IndexOf(':');
-                    int spos = (cpos < 0 ? line.Length : cpos);
+                    int colonPos = line.IndexOf(':');
+                    int nameEnd = (colonPos < 0 ? line.Length : colonPos);
 
-                    string name = line.Substring(3, spos - 3).Trim();
+                    string name = line.Substring(3, nameEnd - 3).Trim();
                     string value = null;
-                    if (cpos >= 0)
+                    if (colonPos >= 0)
                     {
-                        value = line.Substring(cpos + 1).Trim();
+                        value = line.Substring(colonPos + 1).Trim();
                     }
 
                     switch (name)
