@@ -100,10 +100,10 @@ namespace PetEdit
 
             // The file dialog comes first, so choosing no file never prompts. The closing handler
             // then asks about unsaved changes. Cancel, or a failed save, aborts the open.
-            var v = new CancelEventArgs();
-            PetEditWindow_Closing(null, v);
+            var closingArgs = new CancelEventArgs();
+            PetEditWindow_Closing(null, closingArgs);
 
-            if (v.Cancel)
+            if (closingArgs.Cancel)
             {
                 // This means the user cancelled the file opening operation
                 return;
@@ -111,20 +111,20 @@ namespace PetEdit
 
             try
             {
-                string defaultTextFile;
+                string fileText;
                 using (Stream s = openFileDialog.OpenFile())
                 using (StreamReader sr = new StreamReader(s))
                 {
-                    defaultTextFile = sr.ReadToEnd();
+                    fileText = sr.ReadToEnd();
                 }
                 // InputFile holds trimmed text to match CreateFile's trimmed output, so an
                 // unedited file in this format compares equal on close.
-                defaultTextFile = defaultTextFile.Trim();
+                fileText = fileText.Trim();
 
-                ParseFile(defaultTextFile);
+                ParseFile(fileText);
                 // State changes only after ParseFile returned, so a failed open keeps the previous
                 // file current.
-                State.InputFile = defaultTextFile;
+                State.InputFile = fileText;
                 State.CurrentFile = openFileDialog.FileName;
                 SetStatusBarText("Successfully loaded " + Path.GetFileName(State.CurrentFile) + ".");
 
@@ -201,22 +201,22 @@ namespace PetEdit
 
             if (rootItem != null)
             {
-                int script = 0;
+                int position = 0;
 
                 if (!rootItem.IsSelected)
                 {
-                    script = 1 + rootItem.Items.IndexOf(scriptTreeView.SelectedItem);
+                    position = 1 + rootItem.Items.IndexOf(scriptTreeView.SelectedItem);
                 }
 
-                script += direction;
+                position += direction;
 
-                if (script == 0)
+                if (position == 0)
                 {
                     rootItem.IsSelected = true;
                 }
-                else if (script > 0 && script <= rootItem.Items.Count)
+                else if (position > 0 && position <= rootItem.Items.Count)
                 {
-                    var item = (TreeViewItem)rootItem.ItemContainerGenerator.ContainerFromIndex(script - 1);
+                    var item = (TreeViewItem)rootItem.ItemContainerGenerator.ContainerFromIndex(position - 1);
                     if (item != null)
                     {
                         item.IsSelected = true;
@@ -232,8 +232,6 @@ namespace PetEdit
         /// </summary>
         private bool TrySave(string path, string contents)
         {
-            string fileName = Path.GetFileName(path);
-
             try
             {
                 using (FileStream fs = new FileStream(path, FileMode.Create, FileAccess.Write, FileShare.Read))
@@ -248,7 +246,7 @@ namespace PetEdit
                 return true;
             } catch(Exception ex)
             {
-                MessageBox.Show("Could not save " + fileName + ":" + Environment.NewLine + ex.Message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                MessageBox.Show("Could not save " + Path.GetFileName(path) + ":" + Environment.NewLine + ex.Message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
 
                 return false;
             }
