@@ -585,9 +585,8 @@ namespace PetEdit
             var caretIndex = box.CaretIndex;
             var caretLine = box.GetLineIndexFromCharacterIndex(caretIndex);
 
-            var rect = box.GetRectFromCharacterIndex(caretIndex);
             // Caret column in the old box, kept when moving up or down.
-            var x = rect.Left;
+            var x = box.GetRectFromCharacterIndex(caretIndex).Left;
 
             int offset;
 
@@ -653,7 +652,7 @@ namespace PetEdit
                         return;
                     }
 
-                    var newBoxParent = (TreeViewItem)tv.ItemContainerGenerator.ContainerFromIndex(i);
+                    var newBoxParent = tv.ItemContainerGenerator.ContainerFromIndex(i);
                     var newBox = (System.Windows.Controls.TextBox)FindVisualChild(newBoxParent, "messageTextBox");
 
                     // The target container may not be generated. Leaving the loop leaves the key
@@ -678,10 +677,9 @@ namespace PetEdit
                         case Key.Up:
                             // Up lands on the last line of the box above, Down on the first line
                             // of the box below, at the character nearest x.
-                            int offsetIndex = newBox.GetCharacterIndexFromLineIndex(newBox.LineCount - 1);
-                            var offsetRect = newBox.GetRectFromCharacterIndex(offsetIndex);
-                            var offsetY = offsetRect.Top;
-                            newBox.CaretIndex = newBox.GetCharacterIndexFromPoint(new System.Windows.Point(x, offsetY), true);
+                            int lastLineStart = newBox.GetCharacterIndexFromLineIndex(newBox.LineCount - 1);
+                            var lastLineY = newBox.GetRectFromCharacterIndex(lastLineStart).Top;
+                            newBox.CaretIndex = newBox.GetCharacterIndexFromPoint(new System.Windows.Point(x, lastLineY), true);
                             break;
 
                         case Key.Down:
@@ -694,10 +692,9 @@ namespace PetEdit
                     // check keeps the index within the text.
                     if (e.Key == Key.Up || (e.Key == Key.Down && newBox.CaretIndex < newBox.Text.Length))
                     {
-                        var r1 = newBox.GetRectFromCharacterIndex(newBox.CaretIndex);
-                        var xb = r1.Left;
+                        var leadingX = newBox.GetRectFromCharacterIndex(newBox.CaretIndex).Left;
 
-                        if (Math.Abs(newBox.GetRectFromCharacterIndex(newBox.CaretIndex, true).Left - x) < Math.Abs(x - xb))
+                        if (Math.Abs(newBox.GetRectFromCharacterIndex(newBox.CaretIndex, true).Left - x) < Math.Abs(x - leadingX))
                         {
                             newBox.CaretIndex = newBox.CaretIndex + 1;
                         }
@@ -757,7 +754,7 @@ namespace PetEdit
                     if (o != null)
                     {
                         return o;
-                    };
+                    }
                 }
             }
 
@@ -806,7 +803,7 @@ namespace PetEdit
                 return;
             }
 
-            var strip = ((PetEdit.Backgrounds.TextBoxBackground)BackgroundComboBox.SelectedItem).FaceStrip;
+            var strip = ((TextBoxBackground)BackgroundComboBox.SelectedItem).FaceStrip;
 
             var names = strip?.FaceAliases.Keys.ToList() ?? new List<string>();
             names.Sort();
@@ -814,7 +811,7 @@ namespace PetEdit
 
             if (strip != null)
             {
-                for (int i = 0; i < strip?.FaceCount; i++)
+                for (int i = 0; i < strip.FaceCount; i++)
                 {
                     names.Add(i.ToString());
                 }
