@@ -37,7 +37,7 @@ namespace PetEdit
             // Without Multiline, ^ matches only at the start of the text. The first branch drops the
             // leading comment lines with their breaks, and the second drops each later comment line
             // with the break before it.
-            regex = new Regex("(^(##.*\r?\n)+)|(\r?\n##.*$?)", RegexOptions.Compiled);;
+            regex = new Regex("(^(##.*\r?\n)+)|(\r?\n##.*$?)", RegexOptions.Compiled);
         }
 
         protected override void OnRender(DrawingContext drawingContext)
@@ -50,7 +50,7 @@ namespace PetEdit
             var split = textOut.Split('\n');
             // Only the first three remaining lines are shown. A five-line text shows lines one to
             // three.
-            textOut = string.Join("\n", textOut.Split('\n'), 0, Math.Min(split.Length, 3));
+            textOut = string.Join("\n", split, 0, Math.Min(split.Length, 3));
 
             var formattedText = new FormattedText(
                 textOut,

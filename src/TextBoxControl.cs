@@ -124,7 +124,7 @@ namespace PetEdit
                 bool emptyLine = true;
                 bool trailingWhitespace = true;
                 bool dontIncrementLine = false;
-                bool maxLineAmount = false;
+                bool outOfLines = false;
                 double oldLeftX = drawRect.Left;
 
                 // The initial true flags mean that empty text, or text not drawn because the entry
@@ -168,7 +168,7 @@ namespace PetEdit
                     // third break counts as overflow.
                     if (line >= this.TextBoxBackground.LineCount)
                     {
-                        maxLineAmount = true;
+                        outOfLines = true;
                         break;
                     }
 
@@ -293,7 +293,7 @@ namespace PetEdit
                 }
 
                 // Handle running out of lines
-                if (maxLineAmount)
+                if (outOfLines)
                 {
                     // The red mark starts where the excess text would begin. It is offset by 1 so
                     // the 2-pixel pen lies inside the line.
