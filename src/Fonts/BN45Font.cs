@@ -65,8 +65,8 @@ namespace PetEdit.Fonts
                 Properties.Resources.font_bn45,
                 12, // Cell width.
                 12, // Cell height (do not adjust).
-                1,  // Plane width.
-                14)  // Plane height.
+                1,  // Cell padding.
+                14)  // Line height.
         {
             AddGlyph(@" ", 0, 7);
             AddGlyph(@"0", 1, 8);
